@@ -242,7 +242,7 @@ namespace BelvoNia
 			this.Menu = this.mnuMain;
 			this.MinimizeBox = false;
 			this.Text = "BelvoNia";
-			this.GotFocus += new System.EventHandler(this.frmMain_GotFocus);
+			this.Activated += new System.EventHandler(this.frmMain_GotFocus);
 			this.Load += new System.EventHandler(this.frmMain_Load);
 
 		}
@@ -334,10 +334,11 @@ namespace BelvoNia
 
 			//Do A login
 			frmLogin frmLogin = new frmLogin();
-			// Cancel on the login dialog ends the application.
+			// Cancel on the login dialog ends the application, once Load has returned and the
+			// form is shown.
 			if(frmLogin.ShowDialog() == DialogResult.Cancel)
 			{
-				Application.Exit();
+				this.BeginInvoke(new MethodInvoker(Application.Exit));
 			}
 
 		}
@@ -401,12 +402,13 @@ namespace BelvoNia
 			// -1 is passed for a new entry, while editing passes a RecordId.
 			frmDiaryEntry frmDE = new frmDiaryEntry(-1);
 			frmDE.ShowDialog();
+			LoadGrid();
 		}
 
 		private void frmMain_GotFocus(object sender, System.EventArgs e)
 		{
-			// Reloads each time the form regains focus, which picks up changes made in the
-			// dialogs.
+			// Reloads each time the form is activated, as when it first appears. A desktop form
+			// is not activated again when a dialog closes, so the entry dialogs reload it too.
 			LoadGrid();
 		}
 
@@ -419,6 +421,7 @@ namespace BelvoNia
 		{
 			frmDiaryEntry frmDE = new frmDiaryEntry(_clickedRow);
 			frmDE.ShowDialog();
+			LoadGrid();
 		}
 
 		private void mniDeleteEntry_Click(object sender, System.EventArgs e)
