@@ -1,11 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BelvoNia;
-using InTheHand.Data.Adoce;
 using Xunit;
 
 namespace BelvoNia.Tests
@@ -19,10 +19,10 @@ namespace BelvoNia.Tests
 			Call(login, "btnLogin_Click");
 		}
 
-		static frmMain Start()
+		static frmMain Start(out List<string> seen)
 		{
 			frmMain main = new frmMain();
-			Answering(main.Show, delegate(Form form)
+			seen = Answering(main.Show, delegate(Form form)
 			{
 				if(form is frmLogin)
 					LogIn(form, "EldaTor", "");
@@ -75,14 +75,8 @@ namespace BelvoNia.Tests
 		[Fact]
 		public void StartOfAnUnregisteredCopyShowsWelcomeStartupTwiceThenLogin()
 		{
-			frmMain main = new frmMain();
-			var seen = Answering(main.Show, delegate(Form form)
-			{
-				if(form is frmLogin)
-					LogIn(form, "EldaTor", "");
-				else
-					form.Close();
-			});
+			List<string> seen;
+			frmMain main = Start(out seen);
 			Assert.Equal(new[] { "frmWelcome", "frmStartup", "frmStartup", "frmLogin" }, seen);
 			Assert.Equal("Register", Get<MenuItem>(main, "mniAbout").MenuItems[0].Text);
 			main.Close();
@@ -161,7 +155,8 @@ namespace BelvoNia.Tests
 		{
 			SaveEntry(-1, "First", DateTime.Today, "one");
 			SaveEntry(-1, "Second", DateTime.Today.AddDays(-1), "two's text");
-			frmMain main = Start();
+			List<string> started;
+			frmMain main = Start(out started);
 			Call(main, "btnFind_Click");
 			TapRowHeader(main, 1);
 			var seen = Answering(() => Call(main, "mniEditEntry_Click"), delegate(Form form)
@@ -185,7 +180,8 @@ namespace BelvoNia.Tests
 		{
 			SaveEntry(-1, "First", DateTime.Today, "one");
 			SaveEntry(-1, "Second", DateTime.Today, "two");
-			frmMain main = Start();
+			List<string> started;
+			frmMain main = Start(out started);
 			Call(main, "btnFind_Click");
 			TapRowHeader(main, 0);
 			Assert.Equal(new[] { "MessageBox:Delete?" }, Answering(() => Call(main, "mniDeleteEntry_Click")));

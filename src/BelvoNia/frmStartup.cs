@@ -9,7 +9,7 @@ namespace BelvoNia
 	/// </summary>
 	public class frmStartup : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.Label label1;
+		protected System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Button btnOK;
 
 		public frmStartup()
