@@ -103,6 +103,10 @@ namespace BelvoNia.Tests
 				Type(setUser, "txtPassword", "it's secret");
 				Answering(() => Call(setUser, "btnSave_Click"));
 			}
+			FailInsertsInto("Users");
+			frmSetUser failing = new frmSetUser();
+			Type(failing, "txtUserName", "mallory");
+			Assert.ThrowsAny<Exception>(() => Call(failing, "btnSave_Click"));
 			DataTable users = Table("Select * from Users");
 			Assert.Equal(1, users.Rows.Count);
 			Assert.Equal("alice", users.Rows[0]["UserName"]);
@@ -173,6 +177,10 @@ namespace BelvoNia.Tests
 			Assert.Equal("Second, edited", diary.Rows.Cast<DataRow>().Single()["Title"]);
 			Assert.Equal(new[] { "First", "Second, edited" }, GridTitles(main));
 			main.Close();
+
+			FailInsertsInto("Diary");
+			SaveEntry(2, "Lost?", DateTime.Today, "gone");
+			Assert.Equal("Second, edited", Table("Select Title from Diary Where RecordId = 2").Rows[0][0]);
 		}
 
 		[Fact]
@@ -207,6 +215,10 @@ namespace BelvoNia.Tests
 				Answering(() => Call(personal, "btnSave_Click"));
 			}
 			Assert.Equal(1, Table("Select * from PersonalInformation").Rows.Count);
+			FailInsertsInto("PersonalInformation");
+			frmPersonal failing = new frmPersonal();
+			Type(failing, "txtName", "Lost");
+			Assert.ThrowsAny<Exception>(() => Call(failing, "btnSave_Click"));
 
 			frmPersonal again = new frmPersonal();
 			Call(again, "frmPersonal_Load");

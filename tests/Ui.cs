@@ -46,6 +46,14 @@ namespace BelvoNia.Tests
 		}
 
 		/// <summary>
+		/// Makes every later insert into the table fail, as a full disk would.
+		/// </summary>
+		protected static void FailInsertsInto(string table)
+		{
+			Global.Connection.Execute("Create Trigger Full" + table + " Before Insert On " + table + " Begin Select Raise(Abort, 'disk full'); End");
+		}
+
+		/// <summary>
 		/// Runs action; each modal dialog it opens is named in the list returned and handed to
 		/// answer, or closed with OK (Yes for a question) where answer is null.
 		/// </summary>

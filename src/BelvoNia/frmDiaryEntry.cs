@@ -175,8 +175,9 @@ namespace BelvoNia
 
 					
 				}
-				catch(Exception)
+				catch(Exception ex)
 				{
+					MessageBox.Show(ex.Message, "Not Loaded", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 				}
 				finally
 				{
@@ -221,15 +222,27 @@ namespace BelvoNia
 				}
 				else
 				{
-					Global.Connection.Execute("Delete Diary Where RecordId = " + _entryToEdit.ToString());
+					// The delete and the insert are one transaction, so a failed insert leaves the
+					// stored entry as it was.
+					Global.Connection.Execute("Begin Transaction");
+					try
+					{
+						Global.Connection.Execute("Delete Diary Where RecordId = " + _entryToEdit.ToString());
 
-					a.Append("Insert Into Diary (RecordId, Title, DateOfEntry, TextOfEntry) Values(" + 
-						_entryToEdit.ToString() + ",'" + 
-						txtTitle.Text.Replace("'","''") + "','" + 
-						dteDate.Value.ToString("yyyy-MM-dd") + "','" + 
-						b.EncryptString(txtEntry.Text).Replace("'","''") + "')");
+						a.Append("Insert Into Diary (RecordId, Title, DateOfEntry, TextOfEntry) Values(" + 
+							_entryToEdit.ToString() + ",'" + 
+							txtTitle.Text.Replace("'","''") + "','" + 
+							dteDate.Value.ToString("yyyy-MM-dd") + "','" + 
+							b.EncryptString(txtEntry.Text).Replace("'","''") + "')");
 
-					Global.Connection.Execute(a.ToString());
+						Global.Connection.Execute(a.ToString());
+						Global.Connection.Execute("Commit Transaction");
+					}
+					catch
+					{
+						Global.Connection.Execute("Rollback Transaction");
+						throw;
+					}
 				}
 				
 				
@@ -237,8 +250,9 @@ namespace BelvoNia
 				this.Close();
 
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message, "Not Saved", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 			}	
 		}
 	}

@@ -178,13 +178,14 @@ namespace BelvoNia
 				}
 
 			}
-			catch
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message, "Login", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
 			}
 			finally
 			{
 				sqlReader.Close();
-				
+				com.Dispose();
 			}
 
 			

@@ -249,25 +249,36 @@ namespace BelvoNia
 		private void btnSave_Click(object sender, System.EventArgs e)
 		{
 			//Delete any existing Data
-			
-			BelvoNia.Global.Connection.Execute("Delete PersonalInformation");
+			// The delete and the insert are one transaction, so a failed insert keeps the saved
+			// information.
+			BelvoNia.Global.Connection.Execute("Begin Transaction");
+			try
+			{
+				BelvoNia.Global.Connection.Execute("Delete PersonalInformation");
 
-			StringBuilder SQL=new StringBuilder();
+				StringBuilder SQL=new StringBuilder();
 
-			// Single quotes are doubled, so a value like it's is written as 'it''s'.
-			SQL.Append( "Insert Into PersonalInformation (Name, Address1, Address2, City, State, Zip, Email) " 
-				+ "Values(" 
-				+ "'" + txtName.Text.Replace("'","''") + "'" 
-				+ "," + "'" + txtAddress1.Text.Replace("'","''") + "'" 
-				+ "," + "'" + txtAddress2.Text.Replace("'","''") + "'" 
-				+ "," + "'" + txtCity.Text.Replace("'","''") + "'" 
-				+ "," + "'" + txtState.Text.Replace("'","''") + "'"  
-				+ "," + "'" + txtZip.Text.Replace("'","''") + "'"  
-				+ "," + "'" + txtEmail.Text.Replace("'","''") + "'" 
-				+ ")"
-				);
+				// Single quotes are doubled, so a value like it's is written as 'it''s'.
+				SQL.Append( "Insert Into PersonalInformation (Name, Address1, Address2, City, State, Zip, Email) " 
+					+ "Values(" 
+					+ "'" + txtName.Text.Replace("'","''") + "'" 
+					+ "," + "'" + txtAddress1.Text.Replace("'","''") + "'" 
+					+ "," + "'" + txtAddress2.Text.Replace("'","''") + "'" 
+					+ "," + "'" + txtCity.Text.Replace("'","''") + "'" 
+					+ "," + "'" + txtState.Text.Replace("'","''") + "'"  
+					+ "," + "'" + txtZip.Text.Replace("'","''") + "'"  
+					+ "," + "'" + txtEmail.Text.Replace("'","''") + "'" 
+					+ ")"
+					);
 
-			BelvoNia.Global.Connection.Execute(SQL.ToString());
+				BelvoNia.Global.Connection.Execute(SQL.ToString());
+				BelvoNia.Global.Connection.Execute("Commit Transaction");
+			}
+			catch
+			{
+				BelvoNia.Global.Connection.Execute("Rollback Transaction");
+				throw;
+			}
 
 
             

@@ -95,14 +95,26 @@ namespace BelvoNia
 
 		private void btnSave_Click(object sender, System.EventArgs e)
 		{
-			Global.Connection.Execute("Delete Users");
+			// The delete and the insert are one transaction: a failed insert keeps the old user,
+			// where an empty Users table would let EldaTor in again.
+			Global.Connection.Execute("Begin Transaction");
+			try
+			{
+				Global.Connection.Execute("Delete Users");
 
-			TeaCrypto.XTea a = new TeaCrypto.XTea();
-			AdoceCommand com = new AdoceCommand("Insert Into Users (UserName, Password) Values(@UserName, @Password)", Global.Connection);
-			com.Parameters.Add(new AdoceParameter("@UserName", txtUserName.Text));
-			com.Parameters.Add(new AdoceParameter("@Password", a.EncryptString(txtPassword.Text)));
-			com.ExecuteNonQuery();
-			com.Dispose();
+				TeaCrypto.XTea a = new TeaCrypto.XTea();
+				AdoceCommand com = new AdoceCommand("Insert Into Users (UserName, Password) Values(@UserName, @Password)", Global.Connection);
+				com.Parameters.Add(new AdoceParameter("@UserName", txtUserName.Text));
+				com.Parameters.Add(new AdoceParameter("@Password", a.EncryptString(txtPassword.Text)));
+				com.ExecuteNonQuery();
+				com.Dispose();
+				Global.Connection.Execute("Commit Transaction");
+			}
+			catch
+			{
+				Global.Connection.Execute("Rollback Transaction");
+				throw;
+			}
 
 			MessageBox.Show("User Saved", "Saved", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 			this.Close();
