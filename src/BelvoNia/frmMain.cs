@@ -36,7 +36,7 @@ namespace BelvoNia
 		private System.Windows.Forms.MenuItem mniDeleteEntry;
 		private System.Windows.Forms.DataGridTextBoxColumn dgcolID;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn2;
-		private int _clickedRow=0;
+		private int _clickedRecordId=0;
 
 		public frmMain()
 		{
@@ -242,7 +242,7 @@ namespace BelvoNia
 			this.Menu = this.mnuMain;
 			this.MinimizeBox = false;
 			this.Text = "BelvoNia";
-			this.Activated += new System.EventHandler(this.frmMain_GotFocus);
+			this.Activated += new System.EventHandler(this.frmMain_Activated);
 			this.Load += new System.EventHandler(this.frmMain_Load);
 
 		}
@@ -405,7 +405,7 @@ namespace BelvoNia
 			LoadGrid();
 		}
 
-		private void frmMain_GotFocus(object sender, System.EventArgs e)
+		private void frmMain_Activated(object sender, System.EventArgs e)
 		{
 			// Reloads each time the form is activated, as when it first appears. A desktop form
 			// is not activated again when a dialog closes, so the entry dialogs reload it too.
@@ -419,7 +419,7 @@ namespace BelvoNia
 
 		private void mniEditEntry_Click(object sender, System.EventArgs e)
 		{
-			frmDiaryEntry frmDE = new frmDiaryEntry(_clickedRow);
+			frmDiaryEntry frmDE = new frmDiaryEntry(_clickedRecordId);
 			frmDE.ShowDialog();
 			LoadGrid();
 		}
@@ -430,8 +430,7 @@ namespace BelvoNia
 			DialogResult result=MessageBox.Show(strActual,"Delete?", MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1);
 			if(result == DialogResult.Yes)
 			{
-				// _clickedRow holds the RecordId read from the grid, not a row index.
-				Global.Connection.Execute("Delete Diary Where RecordId = " + _clickedRow.ToString());
+				Global.Connection.Execute("Delete Diary Where RecordId = " + _clickedRecordId.ToString());
 
 				//Now Reload the Grid
 				LoadGrid();
@@ -448,11 +447,11 @@ namespace BelvoNia
 				hitT=grdDiaryEntries.HitTest(e.X, e.Y);
 			
 				// Only a row header tap sets the id and opens the menu; other taps leave
-				// _clickedRow as it was, starting at 0.
+				// _clickedRecordId as it was, starting at 0.
 				if(hitT.Type==System.Windows.Forms.DataGrid.HitTestType.RowHeader)
 				{
 					//Get the ID of the clicked on row
-					_clickedRow = System.Convert.ToInt32(grdDiaryEntries[hitT.Row, 2]);
+					_clickedRecordId = System.Convert.ToInt32(grdDiaryEntries[hitT.Row, 2]);
 
 					//Show the Context Menu
 					mnuGrid.Show(grdDiaryEntries,new Point(e.X, e.Y));
