@@ -166,8 +166,8 @@ namespace BelvoNia
 				{
 					if(sqlReader.Read())
 					{
-						TeaCrypto.XTea a = new TeaCrypto.XTea();	
-						txtEntry.Text = a.Decrypt((string)sqlReader["TextOfEntry"]);
+						TeaCrypto.XTea xtea = new TeaCrypto.XTea();	
+						txtEntry.Text = xtea.Decrypt((string)sqlReader["TextOfEntry"]);
 						txtTitle.Text = (string)sqlReader["Title"];
 						dteDate.Value = (DateTime)sqlReader["DateOfEntry"];
 					}
@@ -207,18 +207,18 @@ namespace BelvoNia
 		{
 			try
 			{
-				StringBuilder a = new StringBuilder();
-				TeaCrypto.XTea b = new TeaCrypto.XTea();
+				StringBuilder sql = new StringBuilder();
+				TeaCrypto.XTea xtea = new TeaCrypto.XTea();
 				
 				if(_entryToEdit == -1)
 				{
-					a.Append("Insert Into Diary (RecordId, Title, DateOfEntry, TextOfEntry) Values(" + 
+					sql.Append("Insert Into Diary (RecordId, Title, DateOfEntry, TextOfEntry) Values(" + 
 						Global.ReturnNextNumber().ToString()  + ",'" + 
 						txtTitle.Text.Replace("'","''") + "','" + 
 						dteDate.Value.ToString("yyyy-MM-dd") + "','" + 
-						b.EncryptString(txtEntry.Text).Replace("'","''") + "')");
+						xtea.EncryptString(txtEntry.Text).Replace("'","''") + "')");
 					
-					Global.Connection.Execute(a.ToString());
+					Global.Connection.Execute(sql.ToString());
 				}
 				else
 				{
@@ -229,13 +229,13 @@ namespace BelvoNia
 					{
 						Global.Connection.Execute("Delete Diary Where RecordId = " + _entryToEdit.ToString());
 
-						a.Append("Insert Into Diary (RecordId, Title, DateOfEntry, TextOfEntry) Values(" + 
+						sql.Append("Insert Into Diary (RecordId, Title, DateOfEntry, TextOfEntry) Values(" + 
 							_entryToEdit.ToString() + ",'" + 
 							txtTitle.Text.Replace("'","''") + "','" + 
 							dteDate.Value.ToString("yyyy-MM-dd") + "','" + 
-							b.EncryptString(txtEntry.Text).Replace("'","''") + "')");
+							xtea.EncryptString(txtEntry.Text).Replace("'","''") + "')");
 
-						Global.Connection.Execute(a.ToString());
+						Global.Connection.Execute(sql.ToString());
 						Global.Connection.Execute("Commit Transaction");
 					}
 					catch

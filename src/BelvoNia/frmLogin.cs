@@ -145,8 +145,8 @@ namespace BelvoNia
 						return;
 					}
 
-					TeaCrypto.XTea a = new TeaCrypto.XTea();
-					if(txtPassword.Text != a.Decrypt((string)sqlReader["Password"]))
+					TeaCrypto.XTea xtea = new TeaCrypto.XTea();
+					if(txtPassword.Text != xtea.Decrypt((string)sqlReader["Password"]))
 					{
 						MessageBox.Show("Invalid Login", "Login", MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
 						txtPassword.Focus();

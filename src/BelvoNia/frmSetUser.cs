@@ -102,10 +102,10 @@ namespace BelvoNia
 			{
 				Global.Connection.Execute("Delete Users");
 
-				TeaCrypto.XTea a = new TeaCrypto.XTea();
+				TeaCrypto.XTea xtea = new TeaCrypto.XTea();
 				AdoceCommand com = new AdoceCommand("Insert Into Users (UserName, Password) Values(@UserName, @Password)", Global.Connection);
 				com.Parameters.Add(new AdoceParameter("@UserName", txtUserName.Text));
-				com.Parameters.Add(new AdoceParameter("@Password", a.EncryptString(txtPassword.Text)));
+				com.Parameters.Add(new AdoceParameter("@Password", xtea.EncryptString(txtPassword.Text)));
 				com.ExecuteNonQuery();
 				com.Dispose();
 				Global.Connection.Execute("Commit Transaction");
