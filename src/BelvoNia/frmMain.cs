@@ -368,7 +368,7 @@ namespace BelvoNia
 		
 			}
 
-			catch(Exception SQLException)
+			catch(Exception)
 			{
 			}
 		}
@@ -426,8 +426,7 @@ namespace BelvoNia
 
 		private void mniDeleteEntry_Click(object sender, System.EventArgs e)
 		{
-			string strActual="Are you sure you want to delete the entry?";
-			DialogResult result=MessageBox.Show(strActual,"Delete?", MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1);
+			DialogResult result=MessageBox.Show("Are you sure you want to delete the entry?","Delete?", MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1);
 			if(result == DialogResult.Yes)
 			{
 				Global.Connection.Execute("Delete Diary Where RecordId = " + _clickedRecordId.ToString());
@@ -457,7 +456,7 @@ namespace BelvoNia
 					mnuGrid.Show(grdDiaryEntries,new Point(e.X, e.Y));
 				}
 			}
-			catch(Exception ex)
+			catch(Exception)
 			{
 
 			}

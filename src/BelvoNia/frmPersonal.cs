@@ -231,7 +231,7 @@ namespace BelvoNia
 
 			}
 
-			catch(Exception SQLException)
+			catch(Exception)
 			{
 				
 			}
